@@ -4,7 +4,7 @@ public class EffectLifeTime : MonoBehaviour {
     private float curTime;
     public float lifeTime = 1;
 	
-    void OnEable()
+    void OnEnable()
     {
         curTime = 0;
     }

@@ -24,10 +24,10 @@ public class SettingPanel :UIBase {
         } else if (m_btnMusic.gameObject == _obj) {
             if (PlayerData.Instance.pMusic == 0) {
                 PlayerData.Instance.pMusic = 1;
-                ZALTARIOAudioManager.Instance.PlayAudio("BGM", true,true, AudioType.BgMusic);
+                SEHAudioManager.Instance.PlayAudio("BGM", true,true, AudioType.BgMusic);
             } else {
                 PlayerData.Instance.pMusic = 0;
-                ZALTARIOAudioManager.Instance.StopBackground();
+                SEHAudioManager.Instance.StopBackground();
             }
             BtnLogic(m_btnMusic.transform, PlayerData.Instance.pMusic);
             PlayerData.Instance.Save();
