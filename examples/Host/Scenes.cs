@@ -73,8 +73,8 @@ public static class Scenes
 
         // 电梯：从地面升到滑道顶，再降回
         ElevatorManage elevator = new GameObject("Elevator").AddComponent<ElevatorManage>();
-        elevator.m_lstUpPoints = Points("UpPoint", elevator.transform, new Vector3(4, 0, 0), new Vector3(0, 12, 0), 2);
-        elevator.m_lstDownPoints = Points("DownPoint", elevator.transform, new Vector3(2, 12, 0), new Vector3(0, -12, 0), 2);
+        elevator.m_lstUpPoints = Points("UpPoint", elevator.transform, new Vector3(4, 0, 0), new Vector3(0, 10, 0), 2);
+        elevator.m_lstDownPoints = Points("DownPoint", elevator.transform, new Vector3(2, 10, 0), new Vector3(0, -10, 0), 2);
 
         // 滑道：滑下后落进水里，游到离开点
         SlidingBoardManage sliding = new GameObject("Slide").AddComponent<SlidingBoardManage>();
