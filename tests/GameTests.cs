@@ -246,7 +246,6 @@ public class GameTests
 
         data.pLineUpTimeLevel = 10;
         Assert.True(Buys("UIManage/UpgradeDecoratePanel/BG1/BtnBalloon", 0));
-        Run("click UIManage/UpgradeDecoratePanel/BG1/BtnReturn", "click UIManage/MainPanel/BtnUpgradeDecorate");
         Assert.True(IsShown("UIManage/UpgradeDecoratePanel/BG1/BtnBalloon/MaxText"));
         Run("click UIManage/UpgradeDecoratePanel/BG1/BtnReturn");
         data.pLineUpTimeLevel = 0;

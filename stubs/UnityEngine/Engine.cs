@@ -88,11 +88,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object _message)
-        {
-            Console.WriteLine(_message);
-        }
-
         public static void LogError(object _message)
         {
             Console.Error.WriteLine(_message);
@@ -207,11 +202,6 @@ namespace UnityEngine
         public static void SetString(string _key, string _value)
         {
             pValues[_key] = _value;
-        }
-
-        public static bool HasKey(string _key)
-        {
-            return pValues.ContainsKey(_key);
         }
 
         public static void DeleteAll()

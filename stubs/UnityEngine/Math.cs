@@ -147,7 +147,7 @@ namespace UnityEngine
             return new Quaternion(v.x, v.y, v.z, (float)Math.Cos(half));
         }
 
-        public static Quaternion Euler(Vector3 _euler)
+        internal static Quaternion Euler(Vector3 _euler)
         {
             return AngleAxis(_euler.y, new Vector3(0, 1, 0)) * AngleAxis(_euler.x, new Vector3(1, 0, 0)) * AngleAxis(_euler.z, new Vector3(0, 0, 1));
         }
