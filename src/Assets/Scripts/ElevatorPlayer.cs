@@ -168,7 +168,7 @@ public class ElevatorPlayer : MonoBehaviour
                         if (m_iPointID >= m_lstDownPoints.Count)
                         {
                             m_bEndMovePoint = true;
-                            m_iPointID = m_lstDownPoints.Count - 1;
+                            m_iPointID = m_lstDownPoints.Count - 1;   // 停在最后一个点
                         }
                     }
                 }
