@@ -43,7 +43,7 @@ public class GameTests
 
     private static List<GameObject> Roots(string _name)
     {
-        return new List<GameObject>(Array.FindAll(EngineLoop.pRoots, root => root.name == _name));
+        return EngineLoop.LiveObjects().FindAll(obj => obj.name == _name);
     }
 
     /// <summary>Buys with enough money; true when the price (give or take a landing's earnings) went.</summary>

@@ -87,48 +87,28 @@ public static class Commands
         return _transform.parent == null ? _transform.name : PathOf(_transform.parent) + "/" + _transform.name;
     }
 
-    /// <summary>Every active object under the roots, parents first.</summary>
-    public static List<Transform> ActiveObjects(IEnumerable<Transform> _roots)
-    {
-        List<Transform> objects = new List<Transform>();
-        foreach (Transform root in _roots)
-        {
-            if (root.gameObject.activeSelf)
-            {
-                objects.Add(root);
-                List<Transform> children = new List<Transform>();
-                for (int i = 0; i < root.childCount; i++)
-                {
-                    children.Add(root.GetChild(i));
-                }
-                objects.AddRange(ActiveObjects(children));
-            }
-        }
-        return objects;
-    }
-
     private static void Show(string _path, TextWriter _output)
     {
         if (_path != null)
         {
             GameObject obj = GameObject.Find(_path);
-            foreach (Transform item in ActiveObjects(obj == null ? new Transform[0] : new[] { obj.transform }))
+            foreach (GameObject item in obj == null ? new List<GameObject>() : EngineLoop.LiveObjects(obj))
             {
                 Text text = item.GetComponent<Text>();
-                _output.WriteLine(PathOf(item) + (text == null ? "" : ": " + text.text));
+                _output.WriteLine(PathOf(item.transform) + (text == null ? "" : ": " + text.text));
             }
             return;
         }
-        List<Transform> objects = ActiveObjects(Array.ConvertAll(EngineLoop.pRoots, root => root.transform));
+        List<GameObject> objects = EngineLoop.LiveObjects();
         List<string> panels = new List<string>();
         List<string> playing = new List<string>();
-        foreach (Transform item in objects)
+        foreach (GameObject item in objects)
         {
-            if (item.GetComponent<UIBase>() != null && item.parent == UIManage.Instance.transform)
+            if (item.GetComponent<UIBase>() != null && item.transform.parent == UIManage.Instance.transform)
             {
                 panels.Add(item.name);
             }
-            foreach (AudioSource source in item.gameObject.GetComponents<AudioSource>())
+            foreach (AudioSource source in item.GetComponents<AudioSource>())
             {
                 if (source.isPlaying)
                 {
@@ -138,12 +118,12 @@ public static class Commands
         }
         _output.WriteLine("panels: " + string.Join(", ", panels));
         _output.WriteLine("playing: " + string.Join(", ", playing));
-        foreach (Transform item in objects)
+        foreach (GameObject item in objects)
         {
             Text text = item.GetComponent<Text>();
             if (text != null)
             {
-                _output.WriteLine(PathOf(item) + ": " + text.text);
+                _output.WriteLine(PathOf(item.transform) + ": " + text.text);
             }
         }
     }

@@ -57,9 +57,9 @@ namespace UnityEngine
     public static class Input
     {
         /// <summary>What the host presses for the coming frame: a key, the mouse's left button down or up, where.</summary>
-        public static KeyCode pKeyDown;
-        public static bool pMouseDown;
-        public static bool pMouseUp;
+        public static KeyCode pKeyDown { get; set; }
+        public static bool pMouseDown { get; set; }
+        public static bool pMouseUp { get; set; }
 
         public static Vector3 mousePosition { get; set; }
 
