@@ -95,6 +95,33 @@ public class GameTests
     }
 
     [Fact]
+    public void AVisitorOnALongWalkToTheEntranceEntersOnce()
+    {
+        LineUpManage queue = SceneManage.Instance.m_lineUpManage.m_lineUpManage[0];
+        Vector3 entrance = queue.m_endPoint1.position;
+        queue.m_endPoint1.position = entrance + new Vector3(0, 0, -200);
+        HashSet<LineUpPlayer> entered = new HashSet<LineUpPlayer>();
+        int entries = 0;
+        for (float time = 0; time < 40; time += Time.deltaTime)
+        {
+            float progress = queue.GetEndTimeProgress();
+            EngineLoop.Frame();
+            entries += queue.GetEndTimeProgress() < progress ? 1 : 0;
+            foreach (GameObject walker in Roots("LineUpPlayer(Clone)"))
+            {
+                LineUpPlayer player = walker.GetComponent<LineUpPlayer>();
+                if (player.pEndStatus && Math.Abs(walker.transform.position.x - entrance.x) < 0.1f)
+                {
+                    entered.Add(player);
+                }
+            }
+        }
+        queue.m_endPoint1.position = entrance;
+        Assert.True(entries > 0);
+        Assert.Equal(entered.Count, entries);
+    }
+
+    [Fact]
     public void MainUpgradesRaiseLevelsRefuseAtTheTopAndTellWhenMoneyIsShort()
     {
         PlayerData data = PlayerData.Instance;

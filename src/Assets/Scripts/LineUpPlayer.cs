@@ -68,6 +68,7 @@ public class LineUpPlayer : MonoBehaviour
     public void SetTarget(Transform _target)
     {
         this.m_target = _target;
+        this.m_bGotoTarget = false;
     }
 
     public void SetEndStatus()
