@@ -38,20 +38,20 @@ public class Formula
     public static string GetStringTime(float _time)
     {
         string _result = string.Empty;
-        int _iMild = (int)_time;
+        int _iSecond = (int)_time;
         if (_time < 10)
         {
-            _result = "0:0" + _iMild;
+            _result = "0:0" + _iSecond;
         }
         else if (_time < 60)
         {
-            _result = "0:" + _iMild;
+            _result = "0:" + _iSecond;
         }
         else
         {
-            int _mild = (int)(_time / 60);
-            int _minute = (int)(_time % 60);
-            _result = _mild + ":" + _minute.ToString("00");
+            int _minute = (int)(_time / 60);
+            int _second = (int)(_time % 60);
+            _result = _minute + ":" + _second.ToString("00");
         }
 
         return _result;
@@ -63,30 +63,30 @@ public class Formula
     public static string GetStringMoney(long _money)
     {
         double temp = _money;
-        double ceshi = _money;
+        double shortMoney = _money;
         double max = 1000;
-        int ice = -1;
+        int codeID = -1;
 
         while (true)
         {
             if (temp >= max)
-                ceshi /= 1000;
+                shortMoney /= 1000;
             else
                 break;
 
             max *= 1000;
-            ice++;
+            codeID++;
         }
 
         string _result = string.Empty;
         if (temp >= 1000)
         {
-            if (ice >= m_strMoneyCodes.Length)
+            if (codeID >= m_strMoneyCodes.Length)
             {
-                _result = ceshi.ToString("f1") + m_strMoneyCodes[m_strMoneyCodes.Length - 1];
+                _result = shortMoney.ToString("f1") + m_strMoneyCodes[m_strMoneyCodes.Length - 1];
             }
             else
-                _result = ceshi.ToString("f1") + m_strMoneyCodes[ice];
+                _result = shortMoney.ToString("f1") + m_strMoneyCodes[codeID];
         }
         else
             _result = temp.ToString();
