@@ -28,7 +28,7 @@ public class LineUpPlayer : MonoBehaviour
 
     private Animator m_animator;
 
-    private bool m_bIRun;
+    private bool m_bIsRun;
 
     public bool pEndStatus
     {
@@ -45,7 +45,7 @@ public class LineUpPlayer : MonoBehaviour
         m_bGotoTarget = false;
 
         m_animator = transform.GetChild(0).GetComponent<Animator>();
-        m_bIRun = false;
+        m_bIsRun = false;
     }
 
     public void Init(Transform _target)
@@ -97,19 +97,19 @@ public class LineUpPlayer : MonoBehaviour
         {
             transform.rotation = Quaternion.LookRotation(m_target.position - transform.position);
             transform.position += transform.rotation * new Vector3(0, 0, limitSpeed);
-            if (m_bIRun == false)
+            if (m_bIsRun == false)
             {
                 m_animator.SetTrigger("Run");
-                m_bIRun = true;
+                m_bIsRun = true;
             }
         }
         else
         {
             m_bGotoTarget = true;
-            if (m_bIRun)
+            if (m_bIsRun)
             {
                 m_animator.SetTrigger("Idle1");
-                m_bIRun = false;
+                m_bIsRun = false;
             }
             if (m_bEndStatus)
             {

@@ -7,8 +7,8 @@ public class SlidingBoardManage : MonoBehaviour
 {
     public delegate void CallBack();
     private float[] m_slidingSpeeds = new float[]{6,6.5f,7,7.5f,8,8.5f,9,9.5f,10};
-    private int[] m_slidingCapacityLevel = new int[]{2,3,4,5,6,7,8,9,10,11,12,13,14,15};
-    private float[] m_slidingTimeLevel = new float[]{8,7.2f,6.4f,5.8f,5.2f,4.7f,4.2f,3.8f,3.4f,3.0f,2.7f};
+    private int[] m_slidingCapacitys = new int[]{2,3,4,5,6,7,8,9,10,11,12,13,14,15};
+    private float[] m_slidingTimes = new float[]{8,7.2f,6.4f,5.8f,5.2f,4.7f,4.2f,3.8f,3.4f,3.0f,2.7f};
     public Transform m_slidingBoardParent;
     private SlidingBoardItem m_slidingBoardItem1;
     private SlidingBoardItem m_slidingBoardItem2;
@@ -85,7 +85,7 @@ public class SlidingBoardManage : MonoBehaviour
         }
         
 
-        if (m_fCreateTime >= m_slidingTimeLevel[PlayerData.Instance.pSlidingTimeLevel])
+        if (m_fCreateTime >= m_slidingTimes[PlayerData.Instance.pSlidingTimeLevel])
         {
             if (m_iWaitPeople > 0)
             {
@@ -97,7 +97,7 @@ public class SlidingBoardManage : MonoBehaviour
             }
             m_fCreateTime = 0;
         }
-        m_slidingBoardProgress.fillAmount = m_fCreateTime / m_slidingTimeLevel[PlayerData.Instance.pSlidingTimeLevel];
+        m_slidingBoardProgress.fillAmount = m_fCreateTime / m_slidingTimes[PlayerData.Instance.pSlidingTimeLevel];
     }
 
     private IEnumerator DelayCreatePlayer(int _count)
@@ -321,7 +321,7 @@ public class SlidingBoardManage : MonoBehaviour
     /// </summary>
     public bool CheckSimulateWaitPeopleMax()
     {
-        return this.m_iSimulateWaitPeople >= this.m_slidingCapacityLevel[PlayerData.Instance.pSlidingCapacityLevel];
+        return this.m_iSimulateWaitPeople >= this.m_slidingCapacitys[PlayerData.Instance.pSlidingCapacityLevel];
     }
 
     /// <summary>
@@ -329,7 +329,7 @@ public class SlidingBoardManage : MonoBehaviour
     /// </summary>
     public bool CheckCapacityMax()
     {
-        return this.m_iWaitPeople >= this.m_slidingCapacityLevel[PlayerData.Instance.pSlidingCapacityLevel];
+        return this.m_iWaitPeople >= this.m_slidingCapacitys[PlayerData.Instance.pSlidingCapacityLevel];
     }
 
     /// <summary>
@@ -338,6 +338,6 @@ public class SlidingBoardManage : MonoBehaviour
     /// <returns></returns>
     public int GetMaxCapacity()
     {
-        return this.m_slidingCapacityLevel[PlayerData.Instance.pSlidingCapacityLevel];
+        return this.m_slidingCapacitys[PlayerData.Instance.pSlidingCapacityLevel];
     }
 }

@@ -24,7 +24,7 @@ public class SceneManage : MonoBehaviour
     public GameObject[] m_starObjs;
     public GameObject[] m_balloonObjs;
 
-    private int m_iCurSlidingTimeLeve;
+    private int m_iCurSlidingTimeLevel;
     private int m_iCurElevatorSpeedLevel;
     private int m_iCurLineUpTimeLevel;
 
@@ -36,13 +36,13 @@ public class SceneManage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        m_iCurSlidingTimeLeve = PlayerData.Instance.pSlidingTimeLevel;
+        m_iCurSlidingTimeLevel = PlayerData.Instance.pSlidingTimeLevel;
         m_iCurElevatorSpeedLevel = PlayerData.Instance.pElevatorSpeedLevel;
         m_iCurLineUpTimeLevel = PlayerData.Instance.pLineUpTimeLevel;
 
         for (int i=0; i<m_treeObjs.Length; i++)
         {
-            if (m_iCurSlidingTimeLeve > i)
+            if (m_iCurSlidingTimeLevel > i)
             {
                 m_treeObjs[i].SetActive(true);
             }
@@ -80,14 +80,14 @@ public class SceneManage : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (m_iCurSlidingTimeLeve != PlayerData.Instance.pSlidingTimeLevel)
+        if (m_iCurSlidingTimeLevel != PlayerData.Instance.pSlidingTimeLevel)
         {
-            if (m_iCurSlidingTimeLeve < m_treeObjs.Length)
+            if (m_iCurSlidingTimeLevel < m_treeObjs.Length)
             {
-                m_treeObjs[m_iCurSlidingTimeLeve].SetActive(true);
-                ((MainPanel)UIManage.Instance.GetPanel("MainPanel")).ShowChangeEff(m_treeObjs[m_iCurSlidingTimeLeve].transform.position);
+                m_treeObjs[m_iCurSlidingTimeLevel].SetActive(true);
+                ((MainPanel)UIManage.Instance.GetPanel("MainPanel")).ShowChangeEff(m_treeObjs[m_iCurSlidingTimeLevel].transform.position);
             }
-            m_iCurSlidingTimeLeve = PlayerData.Instance.pSlidingTimeLevel;
+            m_iCurSlidingTimeLevel = PlayerData.Instance.pSlidingTimeLevel;
         }
 
         if (m_iCurElevatorSpeedLevel != PlayerData.Instance.pElevatorSpeedLevel)

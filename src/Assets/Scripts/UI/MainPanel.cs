@@ -514,11 +514,11 @@ public class MainPanel : UIBase
     /// <summary>
     /// 屏幕坐标转UI坐标
     /// </summary>
-    private Vector2 ScreenToUIPos(Vector3 _worldPos)
+    private Vector2 ScreenToUIPos(Vector3 _screenPos)
     {
         Vector2 _pos;
         _pos = new Vector2();
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), _worldPos, UIManage.Instance.pCamera2D, out _pos);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), _screenPos, UIManage.Instance.pCamera2D, out _pos);
         return _pos;
     }
 

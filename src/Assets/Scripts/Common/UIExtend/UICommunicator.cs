@@ -17,7 +17,7 @@ public class UICommunicator : MonoBehaviour
     //------------------礼包参数--------------
 
     //静止gift的dictionary
-    private static Dictionary<string, int> ad = null;
+    private static Dictionary<string, int> mGifts = null;
 
     void Start()
     {
@@ -37,9 +37,9 @@ public class UICommunicator : MonoBehaviour
     //-------------------礼包动作-----------------
     public void ActionPackageSendCoods(string str)
     {
-        string[] Giftnumber = str.Split(':');
-        Dictionary<int, int> _D = new Dictionary<int, int>();
-        _D.Add(int.Parse(Giftnumber[0]), int.Parse(Giftnumber[1]));
+        string[] giftNumbers = str.Split(':');
+        Dictionary<int, int> gifts = new Dictionary<int, int>();
+        gifts.Add(int.Parse(giftNumbers[0]), int.Parse(giftNumbers[1]));
     }
     //判断是否是数字
 

@@ -52,13 +52,13 @@ public class SettingPanel :UIBase {
         base.Hide();
     }
 
-    private void BtnLogic(Transform _tans, int _id) {
+    private void BtnLogic(Transform _trans, int _id) {
         if (_id == 1) {
-            _tans.Find("0").gameObject.SetActive(false);
-            _tans.Find("1").gameObject.SetActive(true);
+            _trans.Find("0").gameObject.SetActive(false);
+            _trans.Find("1").gameObject.SetActive(true);
         } else {
-            _tans.Find("0").gameObject.SetActive(true);
-            _tans.Find("1").gameObject.SetActive(false);
+            _trans.Find("0").gameObject.SetActive(true);
+            _trans.Find("1").gameObject.SetActive(false);
         }
     }
 
