@@ -229,9 +229,8 @@ public class SlidingBoardManage : MonoBehaviour
 
     public void ChangeSlidingBoardLevel(int _level)
     {
-        int level = _level;
-        int boardItemCount = (int)((level % 8) / 4.0f) + 1;
-        int boardTypeID = (int)(level / 8);
+        int boardItemCount = (_level % 8) / 4 + 1;
+        int boardTypeID = _level / 8;
         if (m_iCurTypeID != boardTypeID)
         {
             // 如果类型ID转变
@@ -269,7 +268,7 @@ public class SlidingBoardManage : MonoBehaviour
             }
         }
 
-        int itemLevel = level % 8;
+        int itemLevel = _level % 8;
         if (itemLevel > 3)
         {
             m_slidingBoardItem1.SetLevel(3);

@@ -506,7 +506,6 @@ public class MainPanel : UIBase
         }
         Vector2 _screenPos = m_camera3D.WorldToScreenPoint(_worldPos);
         Vector2 _pos;
-        _pos = new Vector2();
         RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), _screenPos, UIManage.Instance.pCamera2D, out _pos);
         return _pos;
     }
@@ -517,7 +516,6 @@ public class MainPanel : UIBase
     private Vector2 ScreenToUIPos(Vector3 _screenPos)
     {
         Vector2 _pos;
-        _pos = new Vector2();
         RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), _screenPos, UIManage.Instance.pCamera2D, out _pos);
         return _pos;
     }

@@ -65,14 +65,12 @@ public class UICommunicator : MonoBehaviour
         {
             return false;
         }
-        bool isUseful = true;
         int id = int.Parse(list[0]);
         if (id != 1000)
         {
-            isUseful = false;
-            return isUseful;
+            return false;
         }
-        return isUseful;
+        return true;
     } 
     //礼包结束
 

@@ -137,8 +137,7 @@ public class LineUpManage : MonoBehaviour {
     /// </summary>
     public float GetEndTimeProgress()
     {
-        float progress = m_fEndTime / m_lineUpTimes[PlayerData.Instance.pLineUpTimeLevel];
-        return progress;
+        return m_fEndTime / m_lineUpTimes[PlayerData.Instance.pLineUpTimeLevel];
     }
 
     /// <summary>

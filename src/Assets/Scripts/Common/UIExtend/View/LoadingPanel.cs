@@ -42,8 +42,7 @@ public class LoadingPanel : UIBase
         {
             m_zgObj.SetActive(true);
 
-            List<string> arr = null;
-            arr = new List<string>();
+            List<string> arr = new List<string>();
             arr.Add("MainPanel");
             arr.Add("UpgradeDecoratePanel");
             arr.Add("UpgradeTicketPanel");
