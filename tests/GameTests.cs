@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs of the game, played through the host's commands on the one started game.
+/// What the game does, played through the host's commands on the one started game.
 /// </summary>
 [Collection("Game")]
 public class GameTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: prices and texts, the save, the day's login, the sound switch.
+/// The rules that the game rests on: prices and texts, the save, the day's login, the sound switch.
 /// </summary>
 [Collection("Game")]
 public class RuleTests
